@@ -1,0 +1,5 @@
+/// <summary>
+/// Choices for which axes the joystick input covers.
+/// </summary>
+public enum JoystickMode
+{ AllAxis, Horizontal, Vertical }

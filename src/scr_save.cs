@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.IO;
+
+[System.Serializable]
+public class PlayerData
+{
+    public int level;
+
+
+    /// <summary>
+    /// Reads nothing from the pause menu, so level keeps its default value.
+    /// </summary>
+    public PlayerData (scr_pause_menu pause_menu)
+    {
+    }
+}
+
+public static class SaveSystem
+{
+    private static PlayerData data;
+
+    public static void SavePlayer(scr_pause_menu pause_menu) 
+    {
+        string path = Application.persistentDataPath + "/lv.save";
+
+        PlayerData data = new PlayerData(pause_menu);
+        File.WriteAllText(path, JsonUtility.ToJson(data));
+    }
+
+    public static PlayerData LoadPlayer() 
+    {
+        string path = Application.persistentDataPath + "/lv.save";
+        if (File.Exists(path)) 
+        {
+            // The file's JSON overwrites the fields of a fresh object, so fields missing from the
+            // file keep their defaults; null means no save file exists.
+            data = new PlayerData(null);
+            JsonUtility.FromJsonOverwrite(File.ReadAllText(path), data);
+            return data;
+        }
+        else 
+        {
+            return null;
+        }
+    }
+}
