@@ -20,8 +20,9 @@ public class scr_body : MonoBehaviour
         LostMenuUI.SetActive(true);
         scr_pause_menu.GameIsPaused = true;
         Time.timeScale = 0f;
-        // The lose sound plays only once, and only while state is below 3.
-        if (!sound && PlayerMovement.state < 3)
+        // The sound flag keeps the lose sound from playing again if LostMenu is called more than
+        // once.
+        if (!sound)
         {
             FindObjectOfType<AudioManager>().Play("lose");
             sound = true;

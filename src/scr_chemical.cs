@@ -288,7 +288,7 @@ public class scr_chemical : MonoBehaviour
             case 1265:
                 text.text = "MgCO3"; PlayerMovement.gunType = 3;
                 break;
-            case 1596:
+            case 1595:
                 text.text = "FeCO3"; PlayerMovement.gunType = 3;
                 break;
             case 1705:
@@ -564,7 +564,7 @@ public class scr_chemical : MonoBehaviour
                 case 1265:
                     text2.text = "It is white solid. It is used to make fire extinguisher and toothpaste.";
                     break;
-                case 1596:
+                case 1595:
                     text2.text = "It is solid. It may be yellow to dark brown or black. It is founded in mines.";
                     break;
                 case 1705:

@@ -23,7 +23,7 @@ public class scr_drain : MonoBehaviour
     {
         player = GameObject.FindWithTag("Player");
         scr_player = player.GetComponent<PlayerMovement>();
-        scr_player.drain = GetComponent<GameObject>();
+        scr_player.drain = gameObject;
         scr_player.scr_drainButton = GetComponent<scr_drain>();
         image = GetComponent<Image>();
         sprite1 = image.sprite;

@@ -8,10 +8,11 @@ public class PlayerData
 
 
     /// <summary>
-    /// Reads nothing from the pause menu, so level keeps its default value.
+    /// Takes the progress that the pause menu keeps; it is static, so a null menu works too.
     /// </summary>
     public PlayerData (scr_pause_menu pause_menu)
     {
+        level = scr_pause_menu.progress;
     }
 }
 
