@@ -183,24 +183,24 @@ public static class Scenes
 
         scr_e_hydrogen2 hGun = Gun("HydrogenGun").AddComponent<scr_e_hydrogen2>();
         hGun.preBullet = Bullet<scr_e_hydrogen3>("HydrogenBullet");
-        hGun.bulletSpeed = 600f;
+        hGun.bulletSpeed = 360f;
         scr_e_chlorine2 clGun = Gun("ChlorineGun").AddComponent<scr_e_chlorine2>();
         clGun.preBullet = Bullet<scr_e_chlorine3>("ChlorineBullet");
-        clGun.bulletSpeed = 600f;
+        clGun.bulletSpeed = 360f;
         scr_e_nitrogen2 nGun = Gun("NitrogenGun").AddComponent<scr_e_nitrogen2>();
         nGun.preBullet = Bullet<scr_e_nitrogen3>("NitrogenBullet");
-        nGun.bulletSpeed = 600f;
+        nGun.bulletSpeed = 360f;
         scr_e_oxygen2 oGun = Gun("OxygenGun").AddComponent<scr_e_oxygen2>();
         oGun.preBullet = Bullet<scr_e_oxygen3>("OxygenBullet");
-        oGun.bulletSpeed = 600f;
+        oGun.bulletSpeed = 360f;
         scr_e_sulphur2 sGun = Gun("SulphurGun").AddComponent<scr_e_sulphur2>();
         sGun.preBullet = Bullet<scr_e_sulphur3>("SulphurBullet");
         sGun.preBullet.GetComponent<scr_e_sulphur3>().prefab = effect;
-        sGun.bulletSpeed = 600f;
+        sGun.bulletSpeed = 360f;
 
         GameObject hydrogen = Enemy("Hydrogen", 3);
         scr_e_hydrogen h = hydrogen.AddComponent<scr_e_hydrogen>();
-        h.moveSpeed = 60f;
+        h.moveSpeed = 30f;
         h.prefab = hGun.gameObject;
         h.preCorpse = corpse;
         GameObject carbon = Enemy("Carbon", 4);
@@ -209,12 +209,12 @@ public static class Scenes
         c.preCorpse = corpse;
         GameObject nitrogen = Enemy("Nitrogen", 3);
         scr_e_nitrogen n = nitrogen.AddComponent<scr_e_nitrogen>();
-        n.moveSpeed = 60f;
+        n.moveSpeed = 30f;
         n.prefab = nGun.gameObject;
         n.preCorpse = corpse;
         GameObject oxygen = Enemy("Oxygen", 3);
         scr_e_oxygen o = oxygen.AddComponent<scr_e_oxygen>();
-        o.moveSpeed = 60f;
+        o.moveSpeed = 30f;
         o.prefab = oGun.gameObject;
         o.preCorpse = corpse;
         GameObject sulphur = Enemy("Sulphur", 3);
@@ -224,7 +224,7 @@ public static class Scenes
         s.preCorpse = corpse;
         GameObject chlorine = Enemy("Chlorine", 3);
         scr_e_chlorine cl = chlorine.AddComponent<scr_e_chlorine>();
-        cl.moveSpeed = 60f;
+        cl.moveSpeed = 30f;
         cl.prefab = clGun.gameObject;
         cl.preCorpse = corpse;
         GameObject[] enemies =
@@ -277,7 +277,7 @@ public static class Scenes
         pm.preBody = body;
         pm.preBody2 = body2;
         pm.joystick = stick;
-        pm.shootRange = 144f;
+        pm.shootRange = 225f;
         pm.LostMenuUI = lost;
         pm.WinMenuUI = won;
         pm.maxCd = new float[] { 3f, 8f, 5f, 10f, 6f, 8f, 4f, 4f, 4f, 4f };

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float FrameTime = 1f / 60f;
+        internal const float FrameTime = 1f / 60f;
 
         internal static List<GameObject> objects = new List<GameObject>();
         internal static Scene activeScene;

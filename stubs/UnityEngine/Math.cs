@@ -34,12 +34,10 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
         public float sqrMagnitude => x * x + y * y + z * z;
-        public float magnitude => (float)System.Math.Sqrt(sqrMagnitude);
-        public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
+        public Vector3 normalized => sqrMagnitude > 1e-10f ? this / (float)System.Math.Sqrt(sqrMagnitude) : new Vector3(0f, 0f, 0f);
 
         public void Normalize()
         {
