@@ -200,7 +200,7 @@ public static class Scenes
 
         GameObject hydrogen = Enemy("Hydrogen", 3);
         scr_e_hydrogen h = hydrogen.AddComponent<scr_e_hydrogen>();
-        h.moveSpeed = 30f;
+        h.moveSpeed = 0.5f;
         h.prefab = hGun.gameObject;
         h.preCorpse = corpse;
         GameObject carbon = Enemy("Carbon", 4);
@@ -209,12 +209,12 @@ public static class Scenes
         c.preCorpse = corpse;
         GameObject nitrogen = Enemy("Nitrogen", 3);
         scr_e_nitrogen n = nitrogen.AddComponent<scr_e_nitrogen>();
-        n.moveSpeed = 30f;
+        n.moveSpeed = 0.5f;
         n.prefab = nGun.gameObject;
         n.preCorpse = corpse;
         GameObject oxygen = Enemy("Oxygen", 3);
         scr_e_oxygen o = oxygen.AddComponent<scr_e_oxygen>();
-        o.moveSpeed = 30f;
+        o.moveSpeed = 0.5f;
         o.prefab = oGun.gameObject;
         o.preCorpse = corpse;
         GameObject sulphur = Enemy("Sulphur", 3);
@@ -224,7 +224,7 @@ public static class Scenes
         s.preCorpse = corpse;
         GameObject chlorine = Enemy("Chlorine", 3);
         scr_e_chlorine cl = chlorine.AddComponent<scr_e_chlorine>();
-        cl.moveSpeed = 30f;
+        cl.moveSpeed = 0.5f;
         cl.prefab = clGun.gameObject;
         cl.preCorpse = corpse;
         GameObject[] enemies =
@@ -270,7 +270,7 @@ public static class Scenes
         Rigidbody2D rb2d = player.AddComponent<Rigidbody2D>();
         player.AddComponent<BoxCollider2D>().size = new Vector2(1f, 1.5f);
         PlayerMovement pm = player.AddComponent<PlayerMovement>();
-        pm.moveSpeed = 360f;
+        pm.moveSpeed = 6f;
         pm.reloadTime = 0.25f;
         pm.prefab = hand;
         pm.prefab2 = melee;

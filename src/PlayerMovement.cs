@@ -116,13 +116,13 @@ public class PlayerMovement : MonoBehaviour
                 anim.SetBool("walk", true);
                 if (freeze == 0)
                 {
-                    // Velocity is scaled by deltaTime, so moveSpeed 8 at 60 fps gives about 0.13
-                    // units per second. Any other freeze value leaves velocity unchanged.
-                    rb2d.velocity = movement_vector.normalized * moveSpeed * Time.deltaTime;
+                    // moveSpeed is in units per second. Any other freeze value leaves velocity
+                    // unchanged.
+                    rb2d.velocity = movement_vector.normalized * moveSpeed;
                 }
                 if (freeze == 1)
                 {
-                    rb2d.velocity = movement_vector.normalized * (moveSpeed / 2) * Time.deltaTime;
+                    rb2d.velocity = movement_vector.normalized * (moveSpeed / 2);
                 }
 
             }

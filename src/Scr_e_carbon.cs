@@ -72,8 +72,8 @@ public class scr_e_carbon : MonoBehaviour
 
     void Atk()
     {
-        // The charge is skipped if the player state is 3 or more or this enemy left state 1 during
-        // the wind-up, e.g. when stunned.
+        // The charge is skipped if the player state is 3 or more (the wind-up then ends) or this
+        // enemy left state 1 during the wind-up, e.g. when stunned.
         if (PlayerMovement.state < 3 && state == 1)
         {
             state = 2;
@@ -82,6 +82,10 @@ public class scr_e_carbon : MonoBehaviour
             // Drag is removed during the charge so the speed holds; Neutral restores it to 5.
             rb2d.drag = 0;
             Invoke("Neutral", 2);
+        }
+        else if (state == 1)
+        {
+            Neutral();
         }
     }
 
@@ -107,7 +111,7 @@ public class scr_e_carbon : MonoBehaviour
             }
         }
         // Hitting a wall ends the charge early.
-        if (other.gameObject.CompareTag("Wall"))
+        if (other.gameObject.CompareTag("Wall") && state == 2)
         {
             Neutral();
         }

@@ -80,8 +80,7 @@ public class scr_e_hydrogen : MonoBehaviour
         }
         if (state > 0 && state < 2)
         {
-            // Speed is multiplied by deltaTime, so moveSpeed has to be large to move visibly.
-            rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed * Time.deltaTime;
+            rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed;
         }
         // State 2 is cleared by the gun's shotEnd, not by a timer.
         if (state < 1&&Random.value<0.01)

@@ -25,8 +25,8 @@ public class scr_e_chlorine2 : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // Attaches to the first Enemy tagged trigger it meets and never changes after that.
-        if (other.gameObject.CompareTag("Enemy") && !held)
+        // Attaches to the first chlorine enemy it meets and never changes after that.
+        if (other.gameObject.CompareTag("Enemy") && !held && other.GetComponent<scr_e_chlorine>())
         {
             user = other.gameObject;
             scr_user = user.GetComponent<scr_e_chlorine>();

@@ -83,8 +83,7 @@ public class scr_e_nitrogen : MonoBehaviour
             Invoke("Neutral", 3f);
         }
         if(state > 0 && state < 2) {
-            // Velocity is scaled by Time.deltaTime, so the speed changes with frame rate.
-            rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed * Time.deltaTime;
+            rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed;
         }
 
         // Firing takes state 2 until the gun's shotEnd sets it back to 0.

@@ -26,8 +26,8 @@ public class scr_e_nitrogen2 : MonoBehaviour
         anim = GetComponent<Animator>();
     }
     void OnTriggerEnter2D(Collider2D other) {
-        // Latches onto the first enemy it touches; it assumes that enemy has scr_e_nitrogen.
-        if(other.gameObject.CompareTag("Enemy") && !held) {
+        // Latches onto the first nitrogen enemy it touches.
+        if(other.gameObject.CompareTag("Enemy") && !held && other.GetComponent<scr_e_nitrogen>()) {
             user = other.gameObject;
             scr_user = user.GetComponent<scr_e_nitrogen>();
             held = true;

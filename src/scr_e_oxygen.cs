@@ -78,7 +78,7 @@ public class scr_e_oxygen : MonoBehaviour
             Invoke("Neutral", 3f);
         }
         if(state > 0 && state < 2) {
-            rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed * Time.deltaTime;
+            rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed;
         }
 
         // A 1.5% chance per frame to fire while idle; state 2 lasts until the gun calls shotEnd.

@@ -25,7 +25,7 @@ public class scr_e_oxygen2 : MonoBehaviour
         anim = GetComponent<Animator>();
     }
     void OnTriggerEnter2D(Collider2D other) {
-        if(other.gameObject.CompareTag("Enemy") && !held) {
+        if(other.gameObject.CompareTag("Enemy") && !held && other.GetComponent<scr_e_oxygen>()) {
             user = other.gameObject;
             scr_user = user.GetComponent<scr_e_oxygen>();
             held = true;

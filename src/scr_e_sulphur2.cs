@@ -21,12 +21,12 @@ public class scr_e_sulphur2 : MonoBehaviour
     }
     
     /// <summary>
-    /// Attaches to the first enemy it touches, which is its spawner because it is created at that
-    /// position.
+    /// Attaches to the first sulphur enemy it touches, which is its spawner because it is created at
+    /// that position.
     /// </summary>
     void OnTriggerEnter2D(Collider2D other) 
     {
-        if (other.gameObject.CompareTag("Enemy") && !held) 
+        if (other.gameObject.CompareTag("Enemy") && !held && other.GetComponent<scr_e_sulphur>()) 
         {
             user = other.gameObject;
             scr_user = user.GetComponent<scr_e_sulphur>();

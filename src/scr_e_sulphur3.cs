@@ -47,10 +47,15 @@ public class scr_e_sulphur3 : MonoBehaviour
     }
 
     /// <summary>
-    /// Every removal, including timeouts and wall hits, leaves a type 1 effect.
+    /// Every removal, including timeouts and wall hits, leaves a type 1 effect, unless its scene is
+    /// closing.
     /// </summary>
     void OnDestroy() 
     {
+        if (!gameObject.scene.isLoaded)
+        {
+            return;
+        }
         GameObject simpleEffect = Instantiate(prefab, transform.position, Quaternion.identity);
         scr_effect = simpleEffect.GetComponent<scr_effector>();
         scr_effect.type = 1;

@@ -310,7 +310,7 @@ public class scr_skill_button : MonoBehaviour
             PlayerMovement.cd[3] = PlayerMovement.max_cd[3];
             // Heal adds 2 hp.
             PlayerMovement.hp += 2;
-            GameObject ohs = Instantiate(oskill, transform.position, Quaternion.identity);
+            GameObject ohs = Instantiate(oskill, player.transform.position, Quaternion.identity);
             ohs.GetComponent<scr_effector>().type = 2;
             ohs.transform.localScale = Vector3.one * 3;
             FindObjectOfType<AudioManager>().Play("heal");
@@ -380,12 +380,12 @@ public class scr_skill_button : MonoBehaviour
     //call out when the move back from "buttons skill functions"
     public void PlayerNeutral()
     {   
-        // The player only returns to neutral from state 0 or 1, so a state of 2 or more set in the
-        // meantime is kept.
+        // The afterimages always stop. The player only returns to neutral from state 0 or 1, so a
+        // state of 2 or more set in the meantime is kept.
+        hskill_bool = 0;
         if(PlayerMovement.state < 2)
         {
             PlayerMovement.state = 0;
-            hskill_bool = 0;
             scr_player.skillShot = 0;
         }
     }

@@ -36,7 +36,11 @@ public class scr_sskill : MonoBehaviour
     }
     private void OnDestroy()
     {
-        // This runs on every destruction, so each projectile always leaves one type 1 effect.
+        // Each projectile leaves one type 1 effect, unless its scene is closing.
+        if (!gameObject.scene.isLoaded)
+        {
+            return;
+        }
         GameObject initial = Instantiate(prefab, transform.position, Quaternion.identity);
         initial.GetComponent<scr_effector>().type = 1;
     }

@@ -136,6 +136,25 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void AnEnemyGunSpawnedOverAnotherKindOfEnemyStillServesItsOwn()
+    {
+        Play("click SelectMenu", "level 1");
+        Vector3 at = Player.transform.position + new Vector3(0f, -6f, 0f);
+        Object.Instantiate(EnemyPrefabs[0], at, Quaternion.identity);
+        scr_e_nitrogen nitrogen = Object.Instantiate(EnemyPrefabs[2], at, Quaternion.identity).GetComponent<scr_e_nitrogen>();
+        Play("wait 1");
+        while (nitrogen.state != 2)
+        {
+            Play("wait 1");
+        }
+        for (int i = 0; i < 120 && nitrogen.state == 2; i++)
+        {
+            Play("wait 1");
+        }
+        Assert.Equal(0, nitrogen.state);
+    }
+
+    [Fact]
     public void SulphurShotKnocksThePlayerBackAndLeavesAnEffect()
     {
         Play("click SelectMenu", "level 1");
@@ -150,22 +169,54 @@ public class LevelTests : GameTest
         Assert.Equal(0, PlayerMovement.state);
     }
 
-    [Fact]
-    public void CarbonWindsUpThenChargesIntoThePlayer()
+    /// <summary>A carbon enemy placed at a point, once its wind-up has begun.</summary>
+    scr_e_carbon WindingUpCarbon(Vector3 at)
     {
-        Play("click SelectMenu", "level 1");
-        Object.Instantiate(EnemyPrefabs[1], Player.transform.position + new Vector3(4f, 0f, 0f), Quaternion.identity);
+        Object.Instantiate(EnemyPrefabs[1], at, Quaternion.identity);
         Play("wait 2");
         scr_e_carbon carbon = Find<scr_e_carbon>();
         while (carbon.state == 0)
         {
             Play("wait 1");
         }
+        return carbon;
+    }
+
+    [Fact]
+    public void CarbonWindsUpThenChargesIntoThePlayer()
+    {
+        Play("click SelectMenu", "level 1");
+        WindingUpCarbon(Player.transform.position + new Vector3(4f, 0f, 0f));
         Play("wait 110");
         Assert.Equal(5, PlayerMovement.hp);
         Play("wait 40");
         Assert.Equal(4, PlayerMovement.hp);
         Assert.Equal(2, PlayerMovement.state);
+    }
+
+    [Fact]
+    public void CarbonTouchingAWallStillCharges()
+    {
+        Play("click SelectMenu", "level 1");
+        Player.transform.position = new Vector3(-5f, 6.3f, 0f);
+        // Just under the room's south wall, its top edge 0.05 into the wall.
+        WindingUpCarbon(new Vector3(-5f, 10.3f, 0f));
+        Play("wait 150");
+        Assert.Equal(4, PlayerMovement.hp);
+    }
+
+    [Fact]
+    public void CarbonWindUpEndsWhenThePlayerDiesDuringIt()
+    {
+        Play("click SelectMenu", "level 1");
+        scr_e_carbon carbon = WindingUpCarbon(Player.transform.position + new Vector3(4f, 0f, 0f));
+        Play("wait 70");
+        PlayerMovement.hp = 0;
+        for (int i = 0; i < 200 && carbon.state == 1; i++)
+        {
+            Play("wait 1");
+        }
+        Assert.Equal(0, carbon.state);
     }
 
     [Fact]

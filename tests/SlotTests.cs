@@ -129,6 +129,17 @@ public class SlotTests : GameTest
         Play("wait 10");
         Assert.True(Player.transform.position.x > 10f);
         Assert.Equal(0, PlayerMovement.state);
+
+        // A sulphur shot that lands during the next dash knocks the player back; the afterimages
+        // still stop.
+        Rigidbody2D bullet = EnemyPrefabs[4].GetComponent<scr_e_sulphur>().prefab.GetComponent<scr_e_sulphur2>().preBullet;
+        Play("wait 180", "tap Skill1");
+        Vector3 next = Player.transform.position + (Vector3)(Player.GetComponent<Rigidbody2D>().velocity / 60f);
+        Object.Instantiate(bullet, next + new Vector3(0f, -0.5f, 0f), Quaternion.identity);
+        Play("wait 2");
+        Assert.Equal(2, PlayerMovement.state);
+        Play("wait 40");
+        Assert.Empty(FindAll<scr_hskill>());
     }
 
     [Fact]

@@ -81,12 +81,13 @@ namespace UnityEngine
             {
                 int index = pendingScene.Value;
                 pendingScene = null;
+                activeScene.isLoaded = false;
                 objects.ToList().ForEach(DestroyNow);
                 objects.Clear();
                 invokes.Clear();
                 destroys.Clear();
                 touching.Clear();
-                activeScene = new Scene { buildIndex = index, name = scenes[index].name };
+                activeScene = new Scene { buildIndex = index, name = scenes[index].name, isLoaded = true };
                 building = true;
                 scenes[index].build();
                 building = false;

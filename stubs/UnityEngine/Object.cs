@@ -52,6 +52,7 @@ namespace UnityEngine
         public Transform transform { get; internal set; }
         public bool activeSelf => active;
         public GameObject gameObject => this;
+        public SceneManagement.Scene scene => Host.activeScene;
 
         public GameObject(string name = "GameObject")
         {

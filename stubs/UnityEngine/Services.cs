@@ -59,6 +59,7 @@ namespace UnityEngine.SceneManagement
     {
         public int buildIndex;
         public string name;
+        public bool isLoaded;
     }
 
     /// <summary>A load takes effect at the end of the frame, as in Unity.</summary>
