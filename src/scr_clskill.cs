@@ -7,11 +7,9 @@ public class scr_clskill : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 scale = transform.localScale;
         // Grows by 20 units per second while alpha drops by 1 per second; starting from alpha 1,
         // it lasts 1 s and ends 20 units larger.
-        scale = scale + Vector3.one * 20 * Time.deltaTime;
-        transform.localScale = scale;
+        transform.localScale += Vector3.one * 20 * Time.deltaTime;
         Color simpleColour = GetComponent<SpriteRenderer>().color;
         simpleColour.a = simpleColour.a - 1 * Time.deltaTime;
         GetComponent<SpriteRenderer>().color = simpleColour;

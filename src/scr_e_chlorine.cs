@@ -30,8 +30,7 @@ public class scr_e_chlorine : MonoBehaviour
     {
         // The gun is spawned at this position so its trigger overlaps this enemy and claims it as
         // its user.
-        var spawn = Instantiate(prefab, transform.position, Quaternion.identity);
-        gun = spawn;
+        gun = Instantiate(prefab, transform.position, Quaternion.identity);
         player = GameObject.FindWithTag("Player");
         rb2d = GetComponent<Rigidbody2D>();
         bc2d = GetComponent<BoxCollider2D>();
@@ -66,7 +65,6 @@ public class scr_e_chlorine : MonoBehaviour
         }
         FacingPlayer();
         Vector3 pos = transform.position;
-        Vector3 scale = transform.localScale;
         // Gun sits 1.7 units toward the facing side and 3.5 below the centre.
         scr_gun.xUser = pos.x + 1.7f * left;
         scr_gun.yUser = pos.y - 3.5f;

@@ -39,7 +39,6 @@ public class scr_e_chlorine2 : MonoBehaviour
         if (held)
         {
             Vector3 gunScale = transform.localScale;
-            Vector3 userScale = user.transform.localScale;
             // The owner's x scale sign flips the gun's y scale, so the gun art is not drawn upside
             // down when turned.
             gunScale.y = user.transform.localScale.x;

@@ -30,8 +30,7 @@ public class scr_e_hydrogen : MonoBehaviour
     {
         // The gun is spawned at this position so its trigger overlaps this enemy and claims it as
         // its user.
-        var spawn = Instantiate(prefab, transform.position, Quaternion.identity);
-        gun = spawn;
+        gun = Instantiate(prefab, transform.position, Quaternion.identity);
         player = GameObject.FindWithTag("Player");
         rb2d = GetComponent<Rigidbody2D>();
         bc2d = GetComponent<BoxCollider2D>();
@@ -66,7 +65,6 @@ public class scr_e_hydrogen : MonoBehaviour
         }
         FacingPlayer();
         Vector3 pos = transform.position;
-        Vector3 scale = transform.localScale;
         // Gun sits 1 unit away from the facing side and 0.4 above the centre.
         scr_gun.xUser = pos.x - 1 * left;
         scr_gun.yUser = pos.y + 0.4f;

@@ -39,7 +39,6 @@ public class scr_e_hydrogen2 : MonoBehaviour
         if (held)
         {
             Vector3 gunScale = transform.localScale;
-            Vector3 userScale = user.transform.localScale;
             // The owner's x scale sign flips the gun's y scale to match facing.
             gunScale.y = user.transform.localScale.x;
             transform.localScale = gunScale;

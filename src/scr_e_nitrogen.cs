@@ -32,8 +32,7 @@ public class scr_e_nitrogen : MonoBehaviour
     {
         // The gun is a separate object; it attaches to this enemy when their triggers first
         // overlap.
-        GameObject shot = Instantiate(prefab, transform.position, Quaternion.identity);
-        gun = shot;
+        gun = Instantiate(prefab, transform.position, Quaternion.identity);
 
         player = GameObject.FindWithTag("Player");
         rb2d = GetComponent<Rigidbody2D>();
@@ -68,7 +67,6 @@ public class scr_e_nitrogen : MonoBehaviour
 
         // 銃の位置への反映
         Vector3 pos = transform.position;
-        Vector3 ls = transform.localScale;
         // Gun sits 0.2 units to the facing side and 0.5 below; left is 1 when the player is to the
         // left.
         scr_gun.xUser = pos.x + .2f * left;

@@ -37,7 +37,6 @@ public class scr_e_nitrogen2 : MonoBehaviour
     {
         if(held) {
             Vector3 myLs = transform.localScale;
-            Vector3 userLs = user.transform.localScale;
             // The holder's x scale sign becomes the gun's y scale, so the sprite is not upside
             // down when the holder faces the other way.
             myLs.y = user.transform.localScale.x;

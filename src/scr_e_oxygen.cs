@@ -30,8 +30,7 @@ public class scr_e_oxygen : MonoBehaviour
 
     void Start()
     {
-        GameObject shot = Instantiate(prefab, transform.position, Quaternion.identity);
-        gun = shot;
+        gun = Instantiate(prefab, transform.position, Quaternion.identity);
 
         player = GameObject.FindWithTag("Player");
         rb2d = GetComponent<Rigidbody2D>();
@@ -65,7 +64,6 @@ public class scr_e_oxygen : MonoBehaviour
 
         // 銃の位置への反映
         Vector3 pos = transform.position;
-        Vector3 ls = transform.localScale;
         // Gun sits 0.3 units away from the facing side, level with the body.
         scr_gun.xUser = pos.x - .3f * left;
         scr_gun.yUser = pos.y;

@@ -35,7 +35,6 @@ public class scr_e_oxygen2 : MonoBehaviour
     {
         if(held) {
             Vector3 myLs = transform.localScale;
-            Vector3 userLs = user.transform.localScale;
             // Mirrors the holder's facing through the y scale so the sprite stays upright.
             myLs.y = user.transform.localScale.x;
             transform.localScale = myLs;

@@ -23,8 +23,7 @@ public class scr_e_sulphur : MonoBehaviour
     void Start()
     {
         // The gun is a separate object, so it must be destroyed together with this enemy.
-        GameObject simpleGun = Instantiate(prefab, transform.position, Quaternion.identity);
-        gun = simpleGun;
+        gun = Instantiate(prefab, transform.position, Quaternion.identity);
         player = GameObject.FindWithTag("Player");
         rb2d = GetComponent<Rigidbody2D>();
         bc2d = GetComponent<BoxCollider2D>();
@@ -64,7 +63,6 @@ public class scr_e_sulphur : MonoBehaviour
         FacingPlayer();
         
         Vector3 position = transform.position;
-        Vector3 scale = transform.localScale;
         // Left is 1 when the player is to the left, so the gun sits 0.3 units to the player's
         // side.
         scr_gun.xUser = position.x - 0.3f * left;

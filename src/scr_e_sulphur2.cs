@@ -39,7 +39,6 @@ public class scr_e_sulphur2 : MonoBehaviour
         if (held) 
         {
             Vector3 scale = transform.localScale;
-            _ = user.transform.localScale;
             // Flips vertically to match the owner's horizontal facing, since the rotation can
             // point the gun to the left.
             scale.y = user.transform.localScale.x;

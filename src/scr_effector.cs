@@ -28,9 +28,7 @@ public class scr_effector : MonoBehaviour
         {
             // Poison ticks every 2 seconds, with the first tick 2 s after spawning.
             Invoke("Poison", 2f);
-            Vector3 simpleScale = transform.localScale;
-            simpleScale *= 1.5f;
-            transform.localScale = simpleScale;
+            transform.localScale *= 1.5f;
             Color simpleColor = GetComponent<SpriteRenderer>().color;
             simpleColor.a = 0.8f;
             GetComponent<SpriteRenderer>().color = simpleColor;

@@ -14,8 +14,7 @@ public class scr_hskill : MonoBehaviour
     {
         // Fades by 3 alpha per second; starting from alpha 1, it vanishes after about a third of a
         // second.
-        float f = colo.a - 3f * Time.deltaTime;
-        colo.a = f;
+        colo.a -= 3f * Time.deltaTime;
         GetComponent<SpriteRenderer>().color = colo;
         if (colo.a <= 0) 
         {

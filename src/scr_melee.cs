@@ -49,13 +49,11 @@ public class scr_melee : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Color simpleColor = sr.color;
         // Type 4 strikes are tinted green every frame, replacing whatever colour the sprite had.
         if (anim.GetInteger("type") == 4)
         {
-            simpleColor = new Color(0.05f, 0.7f, 0.4f, 1f);
+            sr.color = new Color(0.05f, 0.7f, 0.4f, 1f);
         }
-        sr.color = simpleColor;
     }
 
     void LateUpdate()

@@ -18,8 +18,6 @@ public class PlayerData
 
 public static class SaveSystem
 {
-    private static PlayerData data;
-
     public static void SavePlayer(scr_pause_menu pause_menu) 
     {
         string path = Application.persistentDataPath + "/lv.save";
@@ -35,7 +33,7 @@ public static class SaveSystem
         {
             // The file's JSON overwrites the fields of a fresh object, so fields missing from the
             // file keep their defaults; null means no save file exists.
-            data = new PlayerData(null);
+            PlayerData data = new PlayerData(null);
             JsonUtility.FromJsonOverwrite(File.ReadAllText(path), data);
             return data;
         }

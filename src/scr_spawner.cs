@@ -12,13 +12,10 @@ public class scr_spawner : MonoBehaviour
     public GameObject[] exitDoors;
     public GameObject[] pre_enemy;
     private int phrase;
-    private GameObject[] enemy_count;
 
     // Update is called once per frame
     void Update()
     {
-        enemy_count = GameObject.FindGameObjectsWithTag("Enemy");
-        
         foreach (GameObject item in pre_enemy)
         {
             // The null check skips markers that have already spawned and been destroyed.
