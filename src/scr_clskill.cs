@@ -10,10 +10,10 @@ public class scr_clskill : MonoBehaviour
         // Grows by 20 units per second while alpha drops by 1 per second; starting from alpha 1,
         // it lasts 1 s and ends 20 units larger.
         transform.localScale += Vector3.one * 20 * Time.deltaTime;
-        Color simpleColour = GetComponent<SpriteRenderer>().color;
-        simpleColour.a = simpleColour.a - 1 * Time.deltaTime;
-        GetComponent<SpriteRenderer>().color = simpleColour;
-        if (simpleColour.a <= 0) 
+        Color colour = GetComponent<SpriteRenderer>().color;
+        colour.a = colour.a - 1 * Time.deltaTime;
+        GetComponent<SpriteRenderer>().color = colour;
+        if (colour.a <= 0) 
         {
             Destroy(gameObject);
         }
@@ -32,8 +32,8 @@ public class scr_clskill : MonoBehaviour
                 sr.color = Color.green;
                 scr.Invoke("StopColourRender", 0.1f);
                 scr.poisoned = true;
-                GameObject simpleEffect = Instantiate(prefab, other.transform.position, Quaternion.identity);
-                scr_effector scr_effect = simpleEffect.GetComponent<scr_effector>();
+                GameObject effect = Instantiate(prefab, other.transform.position, Quaternion.identity);
+                scr_effector scr_effect = effect.GetComponent<scr_effector>();
                 scr_effect.type = 4;
                 scr_effect.target = other.gameObject;
             }

@@ -72,11 +72,11 @@ public class scr_e_chlorine2 : MonoBehaviour
         float x = Mathf.Cos(angle) * distance;
         float y = Mathf.Sin(angle) * distance;
         Vector3 BullPos = new Vector3(x, y, 0) + transform.position;
-        var gun = Instantiate(preBullet, BullPos, transform.rotation);
+        var bullet = Instantiate(preBullet, BullPos, transform.rotation);
         // Spread of ±10 degrees around the aim, e.g. aim 30 gives 20 to 40 before the 180 turn.
         float angle2 = rot_z - 10 + Random.Range(0f, 20f) + 180;
         Vector2 force = new Vector2(Mathf.Cos(angle2 * Mathf.Deg2Rad), Mathf.Sin(angle2 * Mathf.Deg2Rad));
-        gun.AddForce(force * bulletSpeed);
+        bullet.AddForce(force * bulletSpeed);
 		FindObjectOfType<AudioManager>().Play("shot2");
     }
 

@@ -63,9 +63,9 @@ public class scr_e_hydrogen2 : MonoBehaviour
 
     public void shotBullet()
     {
-        var gun = Instantiate(preBullet, transform.position, transform.rotation);
+        var bullet = Instantiate(preBullet, transform.position, transform.rotation);
         // diff is a unit vector, so the force equals bulletSpeed, with no spread.
-        gun.AddForce(diff * bulletSpeed);
+        bullet.AddForce(diff * bulletSpeed);
 		FindObjectOfType<AudioManager>().Play("shot2");
     }
 

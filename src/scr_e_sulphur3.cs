@@ -56,8 +56,8 @@ public class scr_e_sulphur3 : MonoBehaviour
         {
             return;
         }
-        GameObject simpleEffect = Instantiate(prefab, transform.position, Quaternion.identity);
-        scr_effect = simpleEffect.GetComponent<scr_effector>();
+        GameObject effect = Instantiate(prefab, transform.position, Quaternion.identity);
+        scr_effect = effect.GetComponent<scr_effector>();
         scr_effect.type = 1;
     }
 }

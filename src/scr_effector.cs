@@ -29,9 +29,9 @@ public class scr_effector : MonoBehaviour
             // Poison ticks every 2 seconds, with the first tick 2 s after spawning.
             Invoke("Poison", 2f);
             transform.localScale *= 1.5f;
-            Color simpleColor = GetComponent<SpriteRenderer>().color;
-            simpleColor.a = 0.8f;
-            GetComponent<SpriteRenderer>().color = simpleColor;
+            Color color = GetComponent<SpriteRenderer>().color;
+            color.a = 0.8f;
+            GetComponent<SpriteRenderer>().color = color;
         }
     }
 

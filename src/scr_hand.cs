@@ -63,15 +63,15 @@ public class scr_hand : MonoBehaviour
             Vector3 vec = transform.position;
             // Bullets spawn 4 units from the hand along the aim, so they start in front of it
             // rather than on it.
-            float bVal = 4f;
-            Vector3 firePos1 = new Vector3(vec.x + Mathf.Cos(z)*bVal, vec.y + Mathf.Sin(z)*bVal, 1);
+            float spawnDistance = 4f;
+            Vector3 firePos1 = new Vector3(vec.x + Mathf.Cos(z)*spawnDistance, vec.y + Mathf.Sin(z)*spawnDistance, 1);
 
             // These points are 5 degrees either side of the aim on the same 4-unit arc. For gun
             // type 2, both bullets are then pushed along the same z, so they fly parallel instead
             // of spreading.
-            Vector3 firePos2 = new Vector3(vec.x + Mathf.Cos(z+5*Mathf.Deg2Rad) * bVal, vec.y + Mathf.Sin(z + 5 * Mathf.Deg2Rad) * bVal, 1);
+            Vector3 firePos2 = new Vector3(vec.x + Mathf.Cos(z+5*Mathf.Deg2Rad) * spawnDistance, vec.y + Mathf.Sin(z + 5 * Mathf.Deg2Rad) * spawnDistance, 1);
 
-            Vector3 firePos3 = new Vector3(vec.x + Mathf.Cos(z-5*Mathf.Deg2Rad) * bVal, vec.y + Mathf.Sin(z - 5 * Mathf.Deg2Rad) * bVal, 1);
+            Vector3 firePos3 = new Vector3(vec.x + Mathf.Cos(z-5*Mathf.Deg2Rad) * spawnDistance, vec.y + Mathf.Sin(z - 5 * Mathf.Deg2Rad) * spawnDistance, 1);
 
 
             FindObjectOfType<AudioManager>().Play("shot1");
@@ -150,8 +150,8 @@ public class scr_hand : MonoBehaviour
         fire = false;
         var z = (-scr_player.direction + 90) * Mathf.Deg2Rad;
         Vector3 vec = transform.position;
-        float bVal = 4f;
-        Vector3 firePos1 = new Vector3(vec.x + Mathf.Cos(z) * bVal, vec.y + Mathf.Sin(z) * bVal, 1);
+        float spawnDistance = 4f;
+        Vector3 firePos1 = new Vector3(vec.x + Mathf.Cos(z) * spawnDistance, vec.y + Mathf.Sin(z) * spawnDistance, 1);
 
         FindObjectOfType<AudioManager>().Play("shot1");
 
@@ -165,8 +165,8 @@ public class scr_hand : MonoBehaviour
         fire = false;
         var z = (-scr_player.direction + 90) * Mathf.Deg2Rad;
         Vector3 vec = transform.position;
-        float bVal = 4f;
-        Vector3 firePos1 = new Vector3(vec.x + Mathf.Cos(z) * bVal, vec.y + Mathf.Sin(z) * bVal, 1);
+        float spawnDistance = 4f;
+        Vector3 firePos1 = new Vector3(vec.x + Mathf.Cos(z) * spawnDistance, vec.y + Mathf.Sin(z) * spawnDistance, 1);
 
         FindObjectOfType<AudioManager>().Play("shot1");
 

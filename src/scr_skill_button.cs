@@ -25,7 +25,7 @@ public class scr_skill_button : MonoBehaviour
     public Joystick joystick;
     public Rigidbody2D player_rb2d;
 
-    int hskill_bool = 0;
+    int hskill_mode = 0;
     public GameObject hskill;
     public GameObject oskill;
     public GameObject clskill;
@@ -275,25 +275,25 @@ public class scr_skill_button : MonoBehaviour
             // direction is in degrees. Sin gives x and cos gives y, so 0 points up and 90 gives
             // (1, 0), pointing right.
             float skillAngle = scr_player.direction * (Mathf.PI / 180f);
-            Vector2 pPos = new Vector2(Mathf.Sin(skillAngle), Mathf.Cos(skillAngle));
+            Vector2 facing = new Vector2(Mathf.Sin(skillAngle), Mathf.Cos(skillAngle));
             // The speed depends on frame time: at a deltaTime of 0.02 this is 150 units per
             // second.
-            player_rb2d.velocity = pPos.normalized * 7500f * Time.deltaTime;
+            player_rb2d.velocity = facing.normalized * 7500f * Time.deltaTime;
             // This makes Hskill spawn a blue afterimage every frame until PlayerNeutral clears it
             // after 0.1 seconds.
-            hskill_bool = 1;
+            hskill_mode = 1;
             Invoke("PlayerNeutral", 0.1f);
         }
         //sield
         if (type == 5 && PlayerMovement.cd[1] <= 0f && PlayerMovement.state == 0)
         {
             PlayerMovement.cd[1] = PlayerMovement.max_cd[1];
-            GameObject Os = Instantiate(oskill, player.transform.position, Quaternion.identity);
-            Os.GetComponent<scr_effector>().type = 3;
+            GameObject shieldEffect = Instantiate(oskill, player.transform.position, Quaternion.identity);
+            shieldEffect.GetComponent<scr_effector>().type = 3;
             scr_player.shield = true;
             // The shield flag and its effect both end after 2 seconds.
             Invoke("Cskill", 2f);
-            Destroy(Os, 2f);
+            Destroy(shieldEffect, 2f);
         }
         //ugly bird birg
         if (type == 7 && PlayerMovement.cd[2] <= 0f && PlayerMovement.state == 0)
@@ -310,9 +310,9 @@ public class scr_skill_button : MonoBehaviour
             PlayerMovement.cd[3] = PlayerMovement.max_cd[3];
             // Heal adds 2 hp.
             PlayerMovement.hp += 2;
-            GameObject ohs = Instantiate(oskill, player.transform.position, Quaternion.identity);
-            ohs.GetComponent<scr_effector>().type = 2;
-            ohs.transform.localScale = Vector3.one * 3;
+            GameObject healEffect = Instantiate(oskill, player.transform.position, Quaternion.identity);
+            healEffect.GetComponent<scr_effector>().type = 2;
+            healEffect.transform.localScale = Vector3.one * 3;
             FindObjectOfType<AudioManager>().Play("heal");
         }
         //placeing the gun down
@@ -382,7 +382,7 @@ public class scr_skill_button : MonoBehaviour
     {   
         // The afterimages always stop. The player only returns to neutral from state 0 or 1, so a
         // state of 2 or more set in the meantime is kept.
-        hskill_bool = 0;
+        hskill_mode = 0;
         if(PlayerMovement.state < 2)
         {
             PlayerMovement.state = 0;
@@ -396,16 +396,16 @@ public class scr_skill_button : MonoBehaviour
     //dash blu after image
     void Hskill()
     {   
-        // While hskill_bool is above 0, this spawns one afterimage copying the player's current
+        // While hskill_mode is above 0, this spawns one afterimage copying the player's current
         // sprite and scale every frame. Only value 1 tints it blue.
-        if(hskill_bool > 0)
+        if(hskill_mode > 0)
         {   
             SpriteRenderer psr = player.GetComponent<SpriteRenderer>();
             GameObject hs = Instantiate(hskill, player.transform.position, Quaternion.identity);
             SpriteRenderer hsr = hs.GetComponent<SpriteRenderer>();
             hsr.sprite = psr.sprite;
             hs.transform.localScale = player.transform.localScale;
-            if (hskill_bool == 1)
+            if (hskill_mode == 1)
             {
                 hsr.color = Color.blue;
             }
@@ -421,10 +421,10 @@ public class scr_skill_button : MonoBehaviour
     {
         PlayerMovement.state = 1;
         float skillAngle = scr_player.direction * (Mathf.PI / 180f);
-        Vector2 pPos = new Vector2(Mathf.Sin(skillAngle), Mathf.Cos(skillAngle));
+        Vector2 facing = new Vector2(Mathf.Sin(skillAngle), Mathf.Cos(skillAngle));
         // At a deltaTime of 0.02 this is 60 units per second. The value 2 set below is cleared
         // only by PlayerNeutral.
-        player_rb2d.velocity = pPos.normalized * 3000f * Time.deltaTime;
-        hskill_bool = 2;
+        player_rb2d.velocity = facing.normalized * 3000f * Time.deltaTime;
+        hskill_mode = 2;
     }
 }

@@ -41,7 +41,7 @@ public class scr_sskill : MonoBehaviour
         {
             return;
         }
-        GameObject initial = Instantiate(prefab, transform.position, Quaternion.identity);
-        initial.GetComponent<scr_effector>().type = 1;
+        GameObject effect = Instantiate(prefab, transform.position, Quaternion.identity);
+        effect.GetComponent<scr_effector>().type = 1;
     }
 }
