@@ -84,7 +84,7 @@ public class PlayerMovement : MonoBehaviour
         joystickScript = joystick.GetComponent<FixedJoystick>();
         sr = GetComponent<SpriteRenderer>();
         // 180 degrees means facing down, since Atan2(x, y) measures the angle from +Y toward +X.
-        direction = 90 * 2;
+        direction = 180;
         gun = Instantiate(prefab, transform.position, Quaternion.identity);
         scr_gun = gun.GetComponent<scr_hand>();
         sr_gun = gun.GetComponent<SpriteRenderer>();

@@ -76,7 +76,7 @@ public class scr_e_chlorine : MonoBehaviour
             dir = Random.Range(0, 360) *Mathf.Deg2Rad;
             Invoke("Neutral", 3);
         }
-        if (state > 0 && state < 2)
+        if (state == 1)
         {
             rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed;
         }

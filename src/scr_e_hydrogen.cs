@@ -76,7 +76,7 @@ public class scr_e_hydrogen : MonoBehaviour
             dir = Random.Range(0, 360) *Mathf.Deg2Rad;
             Invoke("Neutral", 2);
         }
-        if (state > 0 && state < 2)
+        if (state == 1)
         {
             rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed;
         }

@@ -80,7 +80,7 @@ public class scr_e_nitrogen : MonoBehaviour
             dir = Random.Range(0, 360) * Mathf.Deg2Rad;
             Invoke("Neutral", 3f);
         }
-        if(state > 0 && state < 2) {
+        if(state == 1) {
             rb2d.velocity = new Vector2(Mathf.Sin(dir), Mathf.Cos(dir)).normalized * moveSpeed;
         }
 

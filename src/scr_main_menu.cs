@@ -19,11 +19,11 @@ public class scr_main_menu : MonoBehaviour
     void Awake()
     {
         // Only exactly 1 or 2 is acted on; mode is reset so a later return shows the start menu.
-        if (mode > 0 && mode < 2) {
+        if (mode == 1) {
             mode = 0;
             SelectMenu();
         }
-        if (mode > 1 && mode < 3) {
+        if (mode == 2) {
             mode = 0;
             CreditMenu();
         }

@@ -172,17 +172,17 @@ public class scr_skill_button : MonoBehaviour
                 break;
         }
         /// calling the function/method of doing the ability if pressing the key for the ability button
-        if (CrossPlatformInputManager.GetButtonDown("Skill1") && skillNum > 0 && skillNum < 2 && ditch == false && scr_pause_menu.GameIsPaused == false)
+        if (CrossPlatformInputManager.GetButtonDown("Skill1") && skillNum == 1 && ditch == false && scr_pause_menu.GameIsPaused == false)
         {
             Abilities();
         }   
         //same as above
-        if (CrossPlatformInputManager.GetButtonDown("Skill2") && skillNum > 1 && skillNum < 3 && ditch == false && scr_pause_menu.GameIsPaused == false)
+        if (CrossPlatformInputManager.GetButtonDown("Skill2") && skillNum == 2 && ditch == false && scr_pause_menu.GameIsPaused == false)
         {
             Abilities();
         }
         //same as above
-        if (CrossPlatformInputManager.GetButtonDown("Skill3") && skillNum > 2 && skillNum < 4 && ditch == false && scr_pause_menu.GameIsPaused == false)
+        if (CrossPlatformInputManager.GetButtonDown("Skill3") && skillNum == 3 && ditch == false && scr_pause_menu.GameIsPaused == false)
         {
             Abilities();
         }
@@ -274,7 +274,7 @@ public class scr_skill_button : MonoBehaviour
             PlayerMovement.cd[0] = PlayerMovement.max_cd[0];
             // direction is in degrees. Sin gives x and cos gives y, so 0 points up and 90 gives
             // (1, 0), pointing right.
-            float skillAngle = scr_player.direction * (Mathf.PI / 180f);
+            float skillAngle = scr_player.direction * Mathf.Deg2Rad;
             Vector2 facing = new Vector2(Mathf.Sin(skillAngle), Mathf.Cos(skillAngle));
             // The speed depends on frame time: at a deltaTime of 0.02 this is 150 units per
             // second.
@@ -420,7 +420,7 @@ public class scr_skill_button : MonoBehaviour
     public void Dash()
     {
         PlayerMovement.state = 1;
-        float skillAngle = scr_player.direction * (Mathf.PI / 180f);
+        float skillAngle = scr_player.direction * Mathf.Deg2Rad;
         Vector2 facing = new Vector2(Mathf.Sin(skillAngle), Mathf.Cos(skillAngle));
         // At a deltaTime of 0.02 this is 60 units per second. The value 2 set below is cleared
         // only by PlayerNeutral.
