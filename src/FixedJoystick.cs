@@ -10,7 +10,6 @@ public class FixedJoystick : Joystick
     public bool walk = false;
 
     Vector2 joystickPosition = Vector2.zero;
-    Camera cam = new Camera();
     public Camera main;
     void Start()
     {

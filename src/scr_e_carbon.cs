@@ -21,7 +21,6 @@ public class scr_e_carbon : MonoBehaviour
     private SpriteRenderer player_sr;
     private scr_enemy scr_self;
     private PlayerMovement scr_player;
-    private float dir;
     private int left;
     private Vector3 diff;
     void Start()

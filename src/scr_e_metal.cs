@@ -30,7 +30,6 @@ public class scr_e_metal : MonoBehaviour
 
     SpriteRenderer player_sr;
     PlayerMovement scr_player;
-    float dir;          // direction
     int left;
     int hit = 0;        // dash・捨て身攻撃
     Vector3 direct;     // 攻撃時の初期位置記録用

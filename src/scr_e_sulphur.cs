@@ -17,7 +17,6 @@ public class scr_e_sulphur : MonoBehaviour
     private scr_e_sulphur2 scr_gun;
     private SpriteRenderer sr_gun;
     private scr_enemy scr_self;
-    private float dir;
     private int left;
 
     void Start()
